@@ -18,7 +18,7 @@ namespace ReactionTest.Tests
     {
         private static Vector2 Centre(TDrawingObj obj)
         {
-            return TTestGame.Centre(obj);
+            return obj.rect.Center.ToVector2();
         }
 
         [Fact]

@@ -59,10 +59,5 @@ namespace ReactionTest.Tests
             test.ReStart();
             return test;
         }
-
-        public static Vector2 Centre(TDrawingObj obj)
-        {
-            return obj.rect.Center.ToVector2();
-        }
     }
 }
