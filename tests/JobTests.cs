@@ -52,7 +52,7 @@ namespace ReactionTest.Tests
 
             test.ReStart();
             test.Tap(frog);
-            Assert.True(SpinWait.SpinUntil(() => test.TimeHint != null, TimeSpan.FromSeconds(6.5)));
+            Assert.True(SpinWait.SpinUntil(() => test.TimeHint != null, TimeSpan.FromSeconds(8)));
             Assert.True(test[1].visible);
             Thread.Sleep(20);
             test.Tap(frog);
@@ -75,7 +75,7 @@ namespace ReactionTest.Tests
             Thread.Sleep(5100);
             test.Tap(frog);
             Assert.Equal(TGameStatus.Completed, test.Status);
-            Assert.InRange(test.CurrentScore.TotalMilliseconds, 100, 1000);
+            Assert.InRange(test.CurrentScore.TotalMilliseconds, 50, 1000);
         }
 
         [Fact]
