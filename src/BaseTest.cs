@@ -55,18 +55,16 @@ namespace ReactionTest
             // Sounds stay null until Load runs, so playing before loading is silently skipped.
             if(FErrorSound!=null)
             {
-                // A new instance per call lets overlapping sounds play together instead of
-                // restarting one shared sound.
-                SoundEffectInstance  ins=this.FErrorSound.CreateInstance();
-                ins.Play();
+                // A fire-and-forget instance per call, recycled by the sound itself, lets
+                // overlapping sounds play together instead of restarting one shared sound.
+                this.FErrorSound.Play();
             }
         }
         public void PlayClickSound()
         {
             if(FClickSound!=null)
             {
-                SoundEffectInstance  ins=this.FClickSound.CreateInstance();
-                ins.Play();
+                this.FClickSound.Play();
             }
         }
         public virtual void Init(GraphicsDeviceManager graphics)

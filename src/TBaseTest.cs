@@ -142,15 +142,14 @@ namespace ReactionTest
         }
 
         /// <summary>
-        /// Each call makes a new instance, so sounds can overlap; with no Load call the fields are
-        /// null and nothing plays.
+        /// Each call plays a fire-and-forget instance that the sound itself recycles, so sounds can
+        /// overlap; with no Load call the fields are null and nothing plays.
         /// </summary>
         public void PlayErrorSound()
         {
             if (FErrorSound != null)
             {
-                SoundEffectInstance sound = FErrorSound.CreateInstance();
-                sound.Play();
+                FErrorSound.Play();
             }
         }
 
@@ -158,8 +157,7 @@ namespace ReactionTest
         {
             if (FClickSound != null)
             {
-                SoundEffectInstance sound = FClickSound.CreateInstance();
-                sound.Play();
+                FClickSound.Play();
             }
         }
 
@@ -205,9 +203,10 @@ namespace ReactionTest
             }
 
             FStatus = TGameStatus.Completed;
-            // Saves when the score ties or beats the best, so on a new record the best just
-            // assigned is written; the selector's id 0 is never saved.
-            if (GameId > 0 && FCurrentScore <= FBestScore)
+            // Saves when a positive score ties or beats the best, so on a new record the best just
+            // assigned is written and the 1000-second sentinel never is; the selector's id 0 is
+            // never saved.
+            if (GameId > 0 && FCurrentScore <= FBestScore && FCurrentScore.TotalMilliseconds > 0)
             {
                 TAchievementMgr.Instance[GameId] = (int)FBestScore.TotalMilliseconds;
                 TAchievementMgr.Instance.SaveAchievements();

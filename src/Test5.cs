@@ -70,6 +70,7 @@ namespace ReactionTest
         {
             FBeginTime = null;
         FHitCount = 0;
+            FShowStep = 0;
             FNormalFrog.visible = false;
            Description = "以最快的速度点击青蛙5次.|Tap 5 frogs as quick as you can.";
             base.ReStart();

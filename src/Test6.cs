@@ -154,6 +154,9 @@ namespace ReactionTest
                     {
                         Failed("您点击了错误颜色的青蛙.|You taped the wrong color frog.");
                     }
+                    // One tap answers one frog, so a neighbour under the same point is not
+                    // checked against the next colour.
+                    break;
 
                 }
 

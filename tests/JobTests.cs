@@ -117,8 +117,13 @@ namespace ReactionTest.Tests
             TBaseTest test = TTestGame.Chosen(5);
             TDrawingObj[] frogs = Enumerable.Range(0, test.Count).Select(i => test[i]).ToArray();
             test.Tap(Vector2.Zero);
+            // Each frog is tapped at its right edge, which its right neighbour overlaps by 2 px.
             for (int n = 0; n < frogs.Length; n++)
-                test.Tap(Centre(frogs.Single(o => o.visible && (string)o.Tag == test.GameText.Text)));
+            {
+                Assert.Equal(TGameStatus.Processing, test.Status);
+                Rectangle named = frogs.Single(o => o.visible && (string)o.Tag == test.GameText.Text).rect;
+                test.Tap(new Vector2(named.Right - 1, named.Center.Y));
+            }
             Assert.Equal(TGameStatus.Completed, test.Status);
 
             test.ReStart();
