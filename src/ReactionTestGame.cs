@@ -29,7 +29,7 @@ namespace ReactionTest
         TBaseTest FCurrTest;
         TestMgr FTestMgr;                           //测试管理
         TCulturedTexture2D FPlayAgain = new TCulturedTexture2D();
-        TCulturedTexture2D FNextTest = new TCulturedTexture2D();
+        TCulturedTexture2D FReturnFirst = new TCulturedTexture2D();
         TCulturedTexture2D FCompleted = new TCulturedTexture2D();
         TCulturedTexture2D FFailed = new TCulturedTexture2D();
 
@@ -77,10 +77,10 @@ namespace ReactionTest
             }
             FMyFont=Content.Load<SpriteFont>("MyFont");
             FTimeFont = Content.Load<SpriteFont>("TimeFont");
-            FNextTest.Load(Content, "returnfirst", "returnfirst_cn");
+            FReturnFirst.Load(Content, "returnfirst", "returnfirst_cn");
             // The return button sits 10 pixels from the bottom-left corner; its size comes from
             // the texture for the current language.
-            FNextTest.Rect = new Rectangle(10, graphics.GraphicsDevice.Viewport.Height - FNextTest.CurrentTexture.Height - 10, FNextTest.CurrentTexture.Width, FNextTest.CurrentTexture.Height);
+            FReturnFirst.Rect = new Rectangle(10, graphics.GraphicsDevice.Viewport.Height - FReturnFirst.CurrentTexture.Height - 10, FReturnFirst.CurrentTexture.Width, FReturnFirst.CurrentTexture.Height);
             FPlayAgain.Load(Content, "playagain", "playagain_cn");
             // Play again mirrors it at the bottom-right corner, 10 pixels in from both edges.
             FPlayAgain.Rect = new Rectangle(graphics.GraphicsDevice.Viewport.Width - FPlayAgain.CurrentTexture.Width - 10, graphics.GraphicsDevice.Viewport.Height - FPlayAgain.CurrentTexture.Height - 10,FPlayAgain.CurrentTexture.Width,FPlayAgain.CurrentTexture.Height);
@@ -167,7 +167,7 @@ namespace ReactionTest
                         {
                             FCurrTest.ReStart();
                         }
-                        else if (FNextTest.Rect.Contains((int)(gs.Position.X), (int)(gs.Position.Y)))
+                        else if (FReturnFirst.Rect.Contains((int)(gs.Position.X), (int)(gs.Position.Y)))
                         {
                             FTestMgr.First();
                             FCurrTest = FTestMgr.CurrentTest;
@@ -234,7 +234,7 @@ namespace ReactionTest
                         spriteBatch.Draw(FCompleted.CurrentTexture, FCompleted.Rect, Color.White);
                         spriteBatch.DrawString(FMyFont, string.Format("当前记录: {0} ms|Current record: {0} ms", FCurrTest.CurrentScore.TotalMilliseconds).FromCulture(), new Vector2(250, 60), Color.White);
                     }
-                    spriteBatch.Draw(FNextTest.CurrentTexture, FNextTest.Rect, Color.White);
+                    spriteBatch.Draw(FReturnFirst.CurrentTexture, FReturnFirst.Rect, Color.White);
 
                     spriteBatch.Draw(FPlayAgain.CurrentTexture, FPlayAgain.Rect, Color.White);
                     // The first drawing object is shown centred on the result screen, so every
