@@ -89,10 +89,8 @@ namespace ReactionTest
             foreach (TAchievement achievement in FAchievements)
             {
                 XElement item = new XElement("item");
-                var attStage = new XAttribute("stage", achievement.Stage);
-                item.Add(attStage);
-                var attMark = new XAttribute("mark", achievement.Mark);
-                item.Add(attMark);
+                item.Add(new XAttribute("stage", achievement.Stage));
+                item.Add(new XAttribute("mark", achievement.Mark));
                 xml.Add(item);
             }
 
@@ -106,9 +104,8 @@ namespace ReactionTest
                 {
                     using (IsolatedStorageFileStream stream = storage.OpenFile("achievement", FileMode.Create))
                     {
-                        string xmlString = xml.ToString();
-                        byte[] optionsData = System.Text.Encoding.UTF8.GetBytes(xmlString);
-                        stream.Write(optionsData, 0, optionsData.Length);
+                        byte[] achievementData = System.Text.Encoding.UTF8.GetBytes(xml.ToString());
+                        stream.Write(achievementData, 0, achievementData.Length);
                         stream.Close();
                     }
                 }
@@ -139,10 +136,9 @@ namespace ReactionTest
                             stream.Close();
 
                             // Parse the XML.
-                            IEnumerable<XElement> items = xml.Descendants("item");
                             // An item with a missing or non-numeric attribute is skipped alone;
                             // the items before and after it still load.
-                            foreach (XElement item in items)
+                            foreach (XElement item in xml.Descendants("item"))
                             {
                                 TAchievement achievement = new TAchievement();
                                 try
