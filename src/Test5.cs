@@ -92,11 +92,8 @@ namespace ReactionTest
             {
                 // The 5 px margin keeps the frog inside the screen; Random.Next needs a
                 // non-negative bound.
-                int x = FRandom.Next(ViewPort.Width - FNormalFrog.rect.Width - 5)   ;
-                int y = FRandom.Next(ViewPort.Height - FNormalFrog.rect.Height - 5);
-
-                FNormalFrog.rect.X = x;
-                FNormalFrog.rect.Y = y;
+                FNormalFrog.rect.X = FRandom.Next(ViewPort.Width - FNormalFrog.rect.Width - 5);
+                FNormalFrog.rect.Y = FRandom.Next(ViewPort.Height - FNormalFrog.rect.Height - 5);
                 FNormalFrog.visible = true;
             }
             else

@@ -206,8 +206,7 @@ namespace ReactionTest
             FCurrIndex++;
             if (FCurrIndex < FDisplayOrder.Length)
             {
-                int order = FDisplayOrder[FCurrIndex];  
-                FGameText.Text = FDrawingObjs[order].Tag as String;
+                FGameText.Text = FDrawingObjs[FDisplayOrder[FCurrIndex]].Tag as String;
             }
             else
             {
