@@ -11,10 +11,10 @@ using Xunit;
 namespace ReactionTest.Tests
 {
     /// <summary>
-    /// One test a job, on screens loaded as the game loads them, tapped at the centres of their
-    /// drawing objects.
+    /// One test for each thing a player does, on screens loaded as the game loads them, tapped at
+    /// the centres of their drawing objects.
     /// </summary>
-    public class JobTests
+    public class PlayTests
     {
         private static Vector2 Centre(TDrawingObj obj)
         {
